@@ -1,6 +1,5 @@
 using System.Drawing;
 using SdlDotNet;
-using SdlDotNet.Sprites;
 using BlindShark.GameElements;
 
 namespace BlindShark.GameStates
@@ -11,14 +10,14 @@ namespace BlindShark.GameStates
     public class gsEndGame : GameState
     {
         private Surface sCadre;
-        private Font fMessage;
+        private SdlDotNet.Font fMessage;
         private Surface sMessage;
         private KeyboardEventHandler keyPressed;
     
         public gsEndGame()
         {
             sCadre = new Surface(new Size(400, 300));
-            fMessage = new Font("fonts/comicbd.ttf", 18);
+            fMessage = new SdlDotNet.Font("fonts/comicbd.ttf", 18);
             
             //handle events
             keyPressed = new KeyboardEventHandler(KeyPressed);

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using SdlDotNet;
-using SdlDotNet.Sprites;
 using BlindShark.GameElements;
 
 namespace BlindShark.GameStates
@@ -12,7 +11,7 @@ namespace BlindShark.GameStates
     public class gsSelectKey : GameState
     {
         private Surface sCadre;
-        private Font fMessage;
+        private SdlDotNet.Font fMessage;
         private Surface sMessage;
         /// <summary>
         /// Starts at 0 and rises by one per key press, so the next press goes to the next player.
@@ -23,7 +22,7 @@ namespace BlindShark.GameStates
         public gsSelectKey()
         {
             sCadre = new Surface(new Size(400, 300));
-            fMessage = new Font("fonts/comicbd.ttf", 14);
+            fMessage = new SdlDotNet.Font("fonts/comicbd.ttf", 14);
                         
             //handle events
             keyPressed = new KeyboardEventHandler(KeyPressed);
