@@ -28,6 +28,7 @@ namespace BlindShark
             PlayerManager.SetKey(0, Key.N);
             PlayerManager.SetKey(1, Key.B);
             PlayerManager.SetKey(2, Key.V);
+            PlayerManager.SetKey(3, Key.C);
 
             //initialization of the game manager
             GameStateManager.Init();

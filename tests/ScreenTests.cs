@@ -54,7 +54,9 @@ namespace BlindShark.Tests
                 select.KeyPressed(null, TestGame.Press(keys[i]));
             select.Update();
             Assert.Same(select, TestGame.Top);
+            // the last key and one more in the same frame, before Update
             select.KeyPressed(null, TestGame.Press(keys[3]));
+            select.KeyPressed(null, TestGame.Press((Key)'t'));
             select.Update();
             Assert.IsType<gsCheckPlayers>(TestGame.Top);
             for (int i = 0; i < 4; i++)
@@ -72,7 +74,7 @@ namespace BlindShark.Tests
             check.KeyPressed(null, TestGame.Press(Key.B));
             check.Update();
             Assert.Same(check, TestGame.Top);
-            check.KeyPressed(null, TestGame.Press((Key)'m'));
+            check.KeyPressed(null, TestGame.Press(Key.C));
             check.Update();
             Assert.IsType<gsCountDown>(TestGame.Top);
         }
@@ -114,8 +116,12 @@ namespace BlindShark.Tests
         public void RightAnswerScoresAndMovesToTheNextTrack()
         {
             gsInGame game = TestGame.PlayGame();
+            // a key that two players chose buzzes the first of them alone
+            PlayerManager.SetKey(1, Key.N);
             game.KeyPressed(null, TestGame.Press(Key.N));
             gsAnswering answering = (gsAnswering)TestGame.Top;
+            Assert.Equal(2, TestGame.States.Count);
+            Assert.Equal(PlayerState.inGame, PlayerManager.GetState(1));
             // one typing error in seven characters, and two more erased
             TestGame.Type(answering.KeyPressed, "diapasnxx\b\b\r");
             Assert.Equal(1, PlayerManager.GetScore(0));

@@ -42,7 +42,7 @@ namespace BlindShark.Tests
 
         /// <summary>
         /// Empties the stack of screens (each cleans up) and the clock's events, reloads the
-        /// tracklist and sets the players back, with the keys N, B, V and M
+        /// tracklist and sets the players back, with the keys N, B, V and C
         /// </summary>
         public static void Reset()
         {
@@ -59,7 +59,7 @@ namespace BlindShark.Tests
             PlayerManager.SetKey(0, Key.N);
             PlayerManager.SetKey(1, Key.B);
             PlayerManager.SetKey(2, Key.V);
-            PlayerManager.SetKey(3, (Key)'m');
+            PlayerManager.SetKey(3, Key.C);
         }
 
         /// <summary>

@@ -107,6 +107,10 @@ namespace BlindShark.GameElements
                 // failure keep their new values.
                 return false;
             }
+            finally
+            {
+                xr.Close();
+            }
             return true;
         }
 

@@ -50,7 +50,7 @@ namespace BlindShark.GameElements
             ClearTracks();
             // sFilename is only set by ReadFromXml or SaveToXml, so one of them must run before
             // this.
-            if (sFilename.Equals(""))
+            if (String.IsNullOrEmpty(sFilename))
                 throw new ArgumentNullException("No Xml file specified");
             lTracks=new ArrayList();
             XmlDocument doc=new XmlDocument();
@@ -142,6 +142,10 @@ namespace BlindShark.GameElements
             catch(Exception)
             {
                 return false;
+            }
+            finally
+            {
+                xr.Close();
             }
             return true;
         }

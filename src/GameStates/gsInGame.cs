@@ -19,8 +19,10 @@ namespace BlindShark.GameStates
         private Surface player;
         private Surface playerGreen;
         private Surface playerRed;
+        private Surface[] avatars;
 
         private KeyboardEventHandler keyPressed;
+        private EndMusicEventHandler endMusic;
 
 		public gsInGame()
 		{
@@ -33,6 +35,11 @@ namespace BlindShark.GameStates
             player = new Surface("gfx/JoueurStandard.png");
             playerGreen = new Surface("gfx/JoueurGreen.png");
             playerRed = new Surface("gfx/JoueurRed.png");
+            // The avatar path is relative to the avatars folder. Profiles store only the file
+            // name.
+            avatars = new Surface[PlayerManager.Count];
+            for (int i = 0; i < PlayerManager.Count; i++)
+                avatars[i] = new Surface("avatars/" + PlayerManager.GetAvatar(i)).Stretch(new Size(80, 80));
             bActive = true;
 
             // Started here and stopped in CleanUp, so audio lives exactly as long as this state.
@@ -40,7 +47,8 @@ namespace BlindShark.GameStates
             // Needs GameManager to have a current track. On first use this is also where the
             // tracklist gets loaded.
             AudioEngine.PlayMusic(GameManager.CurrentTrack.Filename);
-            AudioEngine.EndMusic+=new EndMusicEventHandler(EndMusic);
+            endMusic = new EndMusicEventHandler(EndMusic);
+            AudioEngine.EndMusic+=endMusic;
 
             //add a timer for the next elements
             ClockManager.AddTimeEvent(new TimeEvent(1, 1f, new TimeEvent.Call(Initialized)));
@@ -55,7 +63,10 @@ namespace BlindShark.GameStates
         public void CleanUp()
         {
             Events.KeyboardDown-=keyPressed;
+            AudioEngine.EndMusic-=endMusic;
             background.Dispose();
+            foreach (Surface avatar in avatars)
+                avatar.Dispose();
             AudioEngine.Deinitialize();
         }
 
@@ -88,10 +99,7 @@ namespace BlindShark.GameStates
             //draw the avatars
             for (int i = 0; i < PlayerManager.Count; i++)
             {
-                // The avatar path is relative to the avatars folder. Profiles store only the file
-                // name.
-                Surface avatar = new Surface("avatars/" + PlayerManager.GetAvatar(i));
-                avatar = avatar.Stretch(new Size(80, 80));
+                Surface avatar = avatars[i];
                 // Slots are 190 px apart and the row is symmetric about x = 325. With 4 players
                 // the frames start at x = 40, 230, 420 and 610.
                 Point position = 
@@ -156,7 +164,10 @@ namespace BlindShark.GameStates
             {
                 //quit the game
                 if (e.Key == Key.Q)
+                {
                     GameStateManager.ChangeState(new gsTitleScreen());
+                    return;
+                }
                 //buzz if an answer is not waiting
                 int p = PlayerManager.Answering;
                 // Buzzing is only possible while nobody is answering, and only for players still
@@ -174,6 +185,7 @@ namespace BlindShark.GameStates
                             //display the answering interface
                             GameStateManager.PushState(new gsAnswering());
                             bActive = false;
+                            break;
                         }
                     }
                 }

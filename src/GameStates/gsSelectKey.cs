@@ -14,7 +14,8 @@ namespace BlindShark.GameStates
         private SdlDotNet.Font fMessage;
         private Surface sMessage;
         /// <summary>
-        /// Starts at 0 and rises by one per key press, so the next press goes to the next player.
+        /// Starts at 0 and rises by one per key press, so the next press goes to the next player,
+        /// until every player has a key.
         /// </summary>
         private int activePlayer;
         private KeyboardEventHandler keyPressed;
@@ -46,8 +47,11 @@ namespace BlindShark.GameStates
         /// </summary>
         public void KeyPressed(object sender, KeyboardEventArgs e)
         {
-            PlayerManager.SetKey(activePlayer, e.Key);
-            activePlayer++;
+            if (activePlayer < PlayerManager.Count)
+            {
+                PlayerManager.SetKey(activePlayer, e.Key);
+                activePlayer++;
+            }
         }
 
         public void CleanUp()

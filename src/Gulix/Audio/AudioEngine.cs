@@ -29,14 +29,13 @@ namespace Gulix.Audio
         }
 
         /// <summary>
-        /// Stop the music, close the device and forget who listened for the end of the music
+        /// Stop the music and close the device
         /// </summary>
         public static void Deinitialize()
         {
             StopMusic();
             SdlMixer.Mix_CloseAudio();
             Sdl.SDL_QuitSubSystem(Sdl.SDL_INIT_AUDIO);
-            EndMusic = null;
         }
 
         private static void StopMusic()
