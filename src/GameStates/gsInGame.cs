@@ -136,8 +136,8 @@ namespace BlindShark.GameStates
                 // Centres the name in a 94x24 box at (28, 160) within the frame. A 60 px-wide name
                 // is offset by (94 - 60) / 2 = 17.
                 Point nPos =
-                    new Point(Convert.ToInt32((94 - namesSurface.Rectangle.Width) / 2),
-                    Convert.ToInt32((24 - namesSurface.Rectangle.Height) / 2));
+                    new Point((94 - namesSurface.Rectangle.Width) / 2,
+                    (24 - namesSurface.Rectangle.Height) / 2);
                 ScreenManager.MainScreen.Blit(namesSurface, new Point(position.X + 28 + nPos.X, position.Y + 160 + nPos.Y));
 
                 //the player's score
@@ -145,8 +145,8 @@ namespace BlindShark.GameStates
                 Surface scorerSurface = scorerFont.Render(PlayerManager.GetScore(i).ToString(), Color.AntiqueWhite);
                 // Centres the score in a 25x25 box at (62, 128) within the frame.
                 Point sPos =
-                    new Point(Convert.ToInt32((25 - scorerSurface.Rectangle.Width) / 2),
-                    Convert.ToInt32((25 - scorerSurface.Rectangle.Height) / 2));
+                    new Point((25 - scorerSurface.Rectangle.Width) / 2,
+                    (25 - scorerSurface.Rectangle.Height) / 2);
                 ScreenManager.MainScreen.Blit(scorerSurface, new Point(position.X + 62 + sPos.X, position.Y + 128 + sPos.Y));
             }
             

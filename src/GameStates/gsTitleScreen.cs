@@ -39,8 +39,8 @@ namespace BlindShark.GameStates
             background = background.Stretch(s);
             // Centres it. The 420x420 example lands at (190, 90).
             Point position = new Point(
-                Convert.ToInt32((ScreenManager.Width - background.Width) / 2),
-                Convert.ToInt32((ScreenManager.Height - background.Height) / 2));
+                (ScreenManager.Width - background.Width) / 2,
+                (ScreenManager.Height - background.Height) / 2);
             // The logo is drawn once here. Draw only pushes the screen.
             ScreenManager.MainScreen.Fill(Color.Black);
             ScreenManager.MainScreen.Blit(background, position);
