@@ -34,10 +34,6 @@ namespace BlindShark
             GameStateManager.Init();
             GameStateManager.ChangeState(new gsTitleScreen());
 
-            Tracklist tl=new Tracklist();
-            
-            tl.Description="My First Tracklist to be tested";
-            tl.Title="My First";
             // Each frame runs events, then update, then draw, then the clock. Quit takes effect
             // only when the current iteration ends.
             while (GameStateManager.Running)
