@@ -169,10 +169,9 @@ namespace BlindShark.GameStates
                     return;
                 }
                 //buzz if an answer is not waiting
-                int p = PlayerManager.Answering;
                 // Buzzing is only possible while nobody is answering, and only for players still
                 // inGame.
-                if (p == -1)
+                if (PlayerManager.Answering == -1)
                 {
                     for (int i = 0; i < PlayerManager.Count; i++)
                     {
