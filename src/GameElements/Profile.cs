@@ -99,7 +99,6 @@ namespace BlindShark.GameElements
                 if(!xr.ReadToFollowing("description"))
                     return false;
                 sDescription=xr.ReadString();
-                xr.Close();
             }
             catch(Exception)
             {

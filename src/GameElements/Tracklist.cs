@@ -137,7 +137,6 @@ namespace BlindShark.GameElements
                 if(!xr.ReadToFollowing("description"))
                     return false;
                 sDescription=xr.ReadString();
-                xr.Close();
             }
             catch(Exception)
             {
