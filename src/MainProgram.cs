@@ -20,10 +20,10 @@ namespace BlindShark
         static void Main()
         {
             //Player manager & players
-            PlayerManager.AddPlayer(new BlindShark.GameElements.Player("player1.xml"));
-            PlayerManager.AddPlayer(new BlindShark.GameElements.Player("player2.xml"));
-            PlayerManager.AddPlayer(new BlindShark.GameElements.Player("player3.xml"));
-            PlayerManager.AddPlayer(new BlindShark.GameElements.Player("player4.xml"));
+            PlayerManager.AddPlayer(new Player("player1.xml"));
+            PlayerManager.AddPlayer(new Player("player2.xml"));
+            PlayerManager.AddPlayer(new Player("player3.xml"));
+            PlayerManager.AddPlayer(new Player("player4.xml"));
             // Keys are matched to players by index, in the order AddPlayer was called.
             PlayerManager.SetKey(0, Key.N);
             PlayerManager.SetKey(1, Key.B);

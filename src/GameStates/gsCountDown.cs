@@ -24,7 +24,7 @@ namespace BlindShark.GameStates
 
 		public void Draw()
 		{
-			sCadre.Fill(System.Drawing.Color.Black);
+			sCadre.Fill(Color.Black);
 			sMessage=fMessage.Render(iCount.ToString(),Color.Red);
 			sCadre.Blit(sMessage);
 			ScreenManager.MainScreen.Blit(sCadre,new Point(200,150));
