@@ -7,7 +7,7 @@ using Xunit;
 namespace BlindShark.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on: the clock's events, the answers' tolerance, the end of the music
+    /// The rules the game rests on: the clock's events, the answers' tolerance, the end of the music
     /// </summary>
     public class RuleTests
     {

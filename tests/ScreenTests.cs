@@ -10,7 +10,7 @@ using Xunit;
 namespace BlindShark.Tests
 {
     /// <summary>
-    /// The game's jobs, through its screens' KeyPressed and Update and the clock's Tick
+    /// What the game does, through its screens' KeyPressed and Update and the clock's Tick
     /// </summary>
     public class ScreenTests
     {
